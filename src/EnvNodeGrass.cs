@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Placement record for one grass. isVisDeployed is true while a scene object represents it.
+/// </summary>
+public class EnvNodeGrass
+{
+	public int ccvGrassId;
+	public int ccvEnvTypeId = EnvType.NONE;
+	public int ccvSegX;
+	public int ccvSegZ;
+	public float ccvPosX;
+	public float ccvPosZ;
+	public int ccvAngle;
+	public bool isVisDeployed;
+	
+	public EnvNodeGrass(int _GrassId, int _EnvTypeId, int _SegX, int _SegZ, float _PosX, float _PosZ, int _Angle) {
+		ccvGrassId = _GrassId;
+		ccvEnvTypeId = _EnvTypeId;
+		ccvSegX = _SegX;
+		ccvSegZ = _SegZ;
+		ccvPosX = _PosX;
+		ccvPosZ = _PosZ;
+		ccvAngle = _Angle;
+	}
+}

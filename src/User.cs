@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty user holder.
+/// </summary>
+public class User
+{
+}
