@@ -22,6 +22,8 @@ public class mbvCore : MonoBehaviour {
 
 	public EnvMain theEnvMain;
 
+	public MapMain theMapMain;
+
 	public GUIText txtLog;
 	public GUIText txtText1;
 
@@ -158,6 +160,7 @@ public class mbvCore : MonoBehaviour {
 		
 		theEnvMain = new EnvMain(gameObject, Camera.main);
 		theUnitMain = new UnitMain(gameObject, Camera.main);
+		theMapMain = new MapMain(gameObject);
 		
 		scrUi = cvsUi.GetComponent<mbvUi>();
 		scrUi.initcomp(gameObject, goPoint);

@@ -20,7 +20,7 @@ public class mbvIndicator : MonoBehaviour {
 
 	public void initComp()
 	{
-		
+		scrCore = goCore.GetComponent<mbvCore>();
 	} // func 
 	
 	// Update is called once per frame
