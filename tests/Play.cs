@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,29 @@ public abstract class Play : IDisposable
 
 	protected static mbvCore core { get { return GameObject.Find("Core").GetComponent<mbvCore>(); } }
 	protected static mbvStUnit player { get { return core.scrStUnit_Deployed; } }
+
+	protected static mbvStUnit unit(int ppTeamId, int ppUnitTypeId, int ppKindId)
+	{
+		return core.theUnitMain.arrUnits.Cast<GameObject>().Select(vvGo => vvGo.GetComponent<mbvStUnit>())
+			.FirstOrDefault(vvUnit => vvUnit.ccvTeamId == ppTeamId && vvUnit.ccvUnitTypeId == ppUnitTypeId && vvUnit.ccvUnitKindId == ppKindId);
+	} // func
+
+	// Puts the unit straight ahead of the player's tank.
+	protected static mbvStUnit ahead(mbvStUnit ppUnit, float ppDistance)
+	{
+		ppUnit.transform.position = player.transform.position + player.transform.forward * ppDistance;
+		return ppUnit;
+	} // func
+
+	// Runs the commands and returns what the game logged meanwhile.
+	protected string log(params string[] ppLines)
+	{
+		TextWriter vvOut = Console.Out;
+		StringWriter vvLog = new StringWriter();
+		Console.SetOut(vvLog);
+		try { this.run(ppLines); } finally { Console.SetOut(vvOut); }
+		return vvLog.ToString();
+	} // func
 
 	protected static string text(string ppObject) { return find(ppObject).GetComponent<UnityEngine.UI.Text>().text; }
 

@@ -26,6 +26,9 @@ namespace UnityEngine
 		private static Dictionary<string, MethodInfo> arrMethods = new Dictionary<string, MethodInfo>();
 		private static string ccvLoadPending;
 
+		// Grows whenever objects are made, shown, hidden, moved in the hierarchy or destroyed.
+		internal static int ccvVersion;
+
 		public static string ccvSceneName { get; private set; }
 		public static bool isQuit { get; internal set; }
 		// Exceptions thrown by scripts: logged and counted, and the frame goes on, as in Unity.
@@ -54,7 +57,12 @@ namespace UnityEngine
 
 		private static void destroyAll()
 		{
-			foreach (GameObject vvGo in arrObjects) vvGo.isDestroyed = true;
+			ccvVersion++;
+			foreach (GameObject vvGo in arrObjects)
+			{
+				vvGo.isDestroyed = true;
+				vvGo.arrComponents.ForEach(vvComp => vvComp.isDestroyed = true);
+			}
 			arrObjects.Clear();
 			arrScripts.Clear();
 			arrDestroys.Clear();
@@ -161,6 +169,7 @@ namespace UnityEngine
 
 		private static void processDestroys()
 		{
+			ccvVersion++;
 			foreach (Object vvObj in arrDestroys.ToList())
 			{
 				GameObject vvGo = vvObj as GameObject;
@@ -170,6 +179,7 @@ namespace UnityEngine
 					foreach (Transform vvTr in vvGo.GetComponentsInChildren<Transform>(true))
 					{
 						vvTr.gameObject.isDestroyed = true;
+						vvTr.gameObject.arrComponents.ForEach(vvComp => vvComp.isDestroyed = true);
 						arrObjects.Remove(vvTr.gameObject);
 						arrScripts.RemoveAll(vvS => vvS.gameObject == vvTr.gameObject);
 					}

@@ -51,6 +51,7 @@ namespace UnityEngine
 			{
 				ppObj.isDestroyPending = true;
 				Engine.arrDestroys.Add(ppObj);
+				Engine.ccvVersion++;
 			}
 		} // func
 
@@ -81,6 +82,7 @@ namespace UnityEngine
 			this.trTransform.gameObject = this;
 			this.arrComponents.Add(this.trTransform);
 			Engine.arrObjects.Add(this);
+			Engine.ccvVersion++;
 			foreach (Type vvType in ppComponents.Where(vvType => vvType != typeof(RectTransform)))
 			{
 				this.AddComponent(vvType);
@@ -98,6 +100,7 @@ namespace UnityEngine
 		public void SetActive(bool ppValue)
 		{
 			this.ccvActiveSelf = ppValue;
+			Engine.ccvVersion++;
 			if (ppValue)
 			{
 				Engine.awakeHierarchy(this);
@@ -111,6 +114,7 @@ namespace UnityEngine
 			Component vvComp = (Component)Activator.CreateInstance(ppType);
 			vvComp.gameObject = this;
 			this.arrComponents.Add(vvComp);
+			Engine.ccvVersion++;
 			if (vvComp is MonoBehaviour)
 			{
 				Engine.arrScripts.Add((MonoBehaviour)vvComp);
@@ -275,6 +279,7 @@ namespace UnityEngine
 			if (!(this.trParent is null)) this.trParent.arrChildren.Remove(this);
 			this.trParent = ppParent;
 			if (!(ppParent is null)) ppParent.arrChildren.Add(this);
+			Engine.ccvVersion++;
 			if (ppWorldPositionStays)
 			{
 				this.position = vvPos;

@@ -63,35 +63,48 @@ namespace UnityEngine
 
 		internal static HashSet<(Collider, Collider)> arrContacts = new HashSet<(Collider, Collider)>();
 
-		private static List<Collider> getColliders(bool ppWithTriggers)
+		private static int ccvCacheVersion = -1;
+		private static List<Collider> arrAll;
+		private static List<Collider> arrSolid;
+		private static List<Rigidbody> arrBodies;
+
+		// The shown colliders and rigidbodies, found again only when the scene's structure changed.
+		private static void refresh()
 		{
-			return Engine.arrObjects
-				.Where(vvGo => vvGo && !vvGo.isDestroyPending && vvGo.activeInHierarchy)
-				.SelectMany(vvGo => vvGo.arrComponents.OfType<Collider>())
-				.Where(vvCol => vvCol.enabled && (ppWithTriggers || !vvCol.isTrigger)).ToList();
+			if (ccvCacheVersion == Engine.ccvVersion) return;
+			ccvCacheVersion = Engine.ccvVersion;
+			List<GameObject> arrShown = Engine.arrObjects.Where(vvGo => vvGo && !vvGo.isDestroyPending && vvGo.activeInHierarchy).ToList();
+			arrAll = arrShown.SelectMany(vvGo => vvGo.arrComponents.OfType<Collider>()).Where(vvCol => vvCol.enabled).ToList();
+			arrSolid = arrAll.Where(vvCol => !vvCol.isTrigger).ToList();
+			arrBodies = arrShown.SelectMany(vvGo => vvGo.arrComponents.OfType<Rigidbody>()).ToList();
 		} // func
 
 		// Moves each rigidbody along its forward, then sends the contacts that began this step.
 		internal static void step()
 		{
-			foreach (Rigidbody vvBody in GameObject.FindObjectsOfType<Rigidbody>())
+			refresh();
+			foreach (Rigidbody vvBody in arrBodies)
 			{
 				drive(vvBody);
 			}
 
-			List<Collider> arrColliders = getColliders(true);
+			int vvCount = arrAll.Count;
+			Collider[] arrColliders = arrAll.ToArray();
+			Vector3[] arrPos = arrColliders.Select(vvCol => vvCol.transform.position).ToArray();
+			bool[] arrMoving = arrColliders.Select(vvCol => vvCol.isTrigger || vvCol.GetComponent<Rigidbody>() != null).ToArray();
+			Transform[] arrRoots = arrColliders.Select(vvCol => root(vvCol.transform)).ToArray();
 			HashSet<(Collider, Collider)> arrNow = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> arrBegun = new List<(Collider, Collider)>();
-			for (int i = 0; i < arrColliders.Count; i++)
+			for (int i = 0; i < vvCount; i++)
 			{
-				for (int j = i + 1; j < arrColliders.Count; j++)
+				for (int j = i + 1; j < vvCount; j++)
 				{
+					if ((!arrMoving[i] && !arrMoving[j]) || arrRoots[i] == arrRoots[j]) continue;
 					Collider vvA = arrColliders[i];
 					Collider vvB = arrColliders[j];
-					if ((!isMoving(vvA) && !isMoving(vvB)) || root(vvA.transform) == root(vvB.transform)) continue;
 					bool isTrigger = vvA.isTrigger || vvB.isTrigger;
 					float vvReach = vvA.radius + vvB.radius;
-					float vvDist = Vector3.Distance(vvA.transform.position, vvB.transform.position);
+					float vvDist = Vector3.Distance(arrPos[i], arrPos[j]);
 					// Solid bodies that touch stay in contact; triggers must overlap.
 					if (vvDist > vvReach + 0.01f || (isTrigger && vvDist >= vvReach)) continue;
 					arrNow.Add((vvA, vvB));
@@ -115,8 +128,6 @@ namespace UnityEngine
 				}
 			}
 		} // func
-
-		private static bool isMoving(Collider ppCol) { return ppCol.isTrigger || ppCol.GetComponent<Rigidbody>() != null; }
 
 		private static Transform root(Transform ppTr) { return ppTr.parent is null ? ppTr : root(ppTr.parent); }
 
@@ -174,7 +185,8 @@ namespace UnityEngine
 		{
 			ppHit = new RaycastHit() { distance = float.MaxValue };
 			Vector3 vvDir = ppDirection.normalized;
-			foreach (Collider vvCol in getColliders(false))
+			refresh();
+			foreach (Collider vvCol in arrSolid)
 			{
 				Vector3 vvOc = ppOrigin - vvCol.transform.position;
 				float vvC = vvOc.sqrMagnitude - vvCol.radius * vvCol.radius;
@@ -195,7 +207,8 @@ namespace UnityEngine
 		{
 			Vector3 vvDir = ppDirection.normalized;
 			List<RaycastHit> arrHits = new List<RaycastHit>();
-			foreach (Collider vvCol in getColliders(false))
+			refresh();
+			foreach (Collider vvCol in arrSolid)
 			{
 				float vvT = Math.Clamp(Vector3.Dot(vvCol.transform.position - ppOrigin, vvDir), 0f, ppMaxDistance);
 				if (Vector3.Distance(ppOrigin + vvDir * vvT, vvCol.transform.position) <= ppRadius + vvCol.radius)
@@ -211,8 +224,20 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 
-		// The first enabled camera of the scene.
-		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(vvCam => vvCam.enabled); } }
+		private static Camera camMain;
+
+		// The first enabled camera of the scene, kept until it is gone.
+		public static Camera main
+		{
+			get
+			{
+				if (!(camMain && camMain.enabled && camMain.gameObject.activeInHierarchy))
+				{
+					camMain = FindObjectsOfType<Camera>().FirstOrDefault(vvCam => vvCam.enabled);
+				}
+				return camMain;
+			}
+		} // func
 
 		public Ray ScreenPointToRay(Vector3 ppPos)
 		{
