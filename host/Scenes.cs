@@ -29,9 +29,27 @@ public static class Scenes
 	{
 		camera().transform.position = new Vector3(0, 3, -110);
 
-		GameObject goCore = obj("Core", null, typeof(mbvCore), typeof(mbvCoreLib));
-		mbvCore vvCore = goCore.GetComponent<mbvCore>();
-		goCore.GetComponent<mbvCoreLib>().goAcc_Wheel1a = template(obj("acc_Wheel1a", null));
+		// The interface's scripts start in the first frame before the core's, which hides panels.
+		GameObject goCore = obj("Core", null);
+		Canvas cvsUi = ui("cvsUi", null, typeof(Canvas), typeof(mbvUi)).GetComponent<Canvas>();
+		buildUi(cvsUi.GetComponent<mbvUi>(), goCore);
+		mbvHelm vvHelm = ui("Helm", cvsUi.transform, typeof(mbvHelm)).GetComponent<mbvHelm>();
+		vvHelm.goCore = goCore;
+		vvHelm.goHelmBall = ui("helmBall", vvHelm.transform);
+		obj("Ads", null, typeof(mbvAds)).GetComponent<mbvAds>().goCore = goCore;
+		obj("Admob", null, typeof(AdmobInterstitial)).GetComponent<AdmobInterstitial>().ccvAdUnitId = "interstitial";
+
+		mbvCore vvCore = goCore.AddComponent<mbvCore>();
+		goCore.AddComponent<mbvCoreLib>().goAcc_Wheel1a = template(obj("acc_Wheel1a", null));
+		vvCore.cvsUi = cvsUi;
+		vvCore.txtMis1Count = text("txtMis1Count", vvHelm.transform);
+		vvCore.txtMis2Count = text("txtMis2Count", vvHelm.transform);
+		vvCore.txtMis3Count = text("txtMis3Count", vvHelm.transform);
+		vvCore.txtLog = obj("txtLog", null, typeof(GUIText)).GetComponent<GUIText>();
+		vvCore.txtText1 = obj("txtText1", null, typeof(GUIText)).GetComponent<GUIText>();
+		vvCore.cvsSelUnit = obj("cvsSelUnit", null, typeof(Canvas)).GetComponent<Canvas>();
+		vvCore.txtSU_UnitName = text("txtSU_UnitName", vvCore.cvsSelUnit.transform);
+		vvCore.txtSU_Genel = text("txtSU_Genel", vvCore.cvsSelUnit.transform);
 		vvCore.goPoint = obj("point", null);
 
 		vvCore.goUnit_Land1a = template(landUnit("unit_Land1a"));
@@ -63,25 +81,6 @@ public static class Scenes
 		vvCore.goEnv_Stain1a.tag = vvCore.goEnv_Stain1b.tag = vvCore.goEnv_Stain1c.tag = TagType.Stain;
 		vvCore.goEnv_Rock1a = template(obj("env_Rock1a", null, typeof(mbvEnv_Rock1), typeof(Collider)));
 		vvCore.goEnv_Rock1a.GetComponent<Collider>().radius = 1;
-
-		vvCore.txtLog = obj("txtLog", null, typeof(GUIText)).GetComponent<GUIText>();
-		vvCore.txtText1 = obj("txtText1", null, typeof(GUIText)).GetComponent<GUIText>();
-		vvCore.cvsSelUnit = obj("cvsSelUnit", null, typeof(Canvas)).GetComponent<Canvas>();
-		vvCore.txtSU_UnitName = text("txtSU_UnitName", vvCore.cvsSelUnit.transform);
-		vvCore.txtSU_Genel = text("txtSU_Genel", vvCore.cvsSelUnit.transform);
-
-		vvCore.cvsUi = ui("cvsUi", null, typeof(Canvas), typeof(mbvUi)).GetComponent<Canvas>();
-		buildUi(vvCore.cvsUi.GetComponent<mbvUi>(), goCore);
-
-		mbvHelm vvHelm = ui("Helm", vvCore.cvsUi.transform, typeof(mbvHelm)).GetComponent<mbvHelm>();
-		vvHelm.goCore = goCore;
-		vvHelm.goHelmBall = ui("helmBall", vvHelm.transform);
-		vvCore.txtMis1Count = text("txtMis1Count", vvHelm.transform);
-		vvCore.txtMis2Count = text("txtMis2Count", vvHelm.transform);
-		vvCore.txtMis3Count = text("txtMis3Count", vvHelm.transform);
-
-		obj("Ads", null, typeof(mbvAds)).GetComponent<mbvAds>().goCore = goCore;
-		obj("Admob", null, typeof(AdmobInterstitial)).GetComponent<AdmobInterstitial>().ccvAdUnitId = "interstitial";
 	} // func
 
 	private static void buildUi(mbvUi ppUi, GameObject goCore)

@@ -82,6 +82,7 @@ public class StartTests : Play
 		Assert.True(isLoadingAtFirst);
 		Assert.False(vvLoading.activeSelf);
 		Assert.True(find("pnlIndicator").activeSelf);
+		Assert.True(find("cvsUi/pnlIndicator/goItem/img_Car01_d").GetComponent<UnityEngine.UI.Image>().enabled);
 	}
 
 	[Fact]

@@ -69,7 +69,7 @@ namespace UnityEngine
 			Physics.arrContacts.Clear();
 		} // func
 
-		// One frame: Start where pending, FixedUpdate, physics, Update, destroys, a pending scene load.
+		// One frame: Start where pending (it also comes before any other message to a script), FixedUpdate, physics, Update, destroys, a pending scene load.
 		public static void step()
 		{
 			Time.time += Time.deltaTime;
@@ -101,7 +101,7 @@ namespace UnityEngine
 			}
 		} // func
 
-		private static void start(MonoBehaviour ppScript)
+		internal static void start(MonoBehaviour ppScript)
 		{
 			awake(ppScript);
 			if (!ppScript.isStarted)

@@ -135,7 +135,11 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour vvScript in ppGo.arrComponents.OfType<MonoBehaviour>().ToList())
 			{
-				if (vvScript.enabled) Engine.send(vvScript, ppMessage, ppArg);
+				if (vvScript.enabled)
+				{
+					Engine.start(vvScript);
+					Engine.send(vvScript, ppMessage, ppArg);
+				}
 			}
 		} // func
 
