@@ -71,6 +71,7 @@ public abstract class Play : IDisposable
 
 	public void Dispose()
 	{
+		File.Delete(PlayerPrefs.path);
 		Assert.Empty(Engine.arrErrors);
 	} // func
 } // cls

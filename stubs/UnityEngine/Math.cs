@@ -15,9 +15,6 @@ namespace UnityEngine
 			this.y = ppY;
 		} // func
 
-		public static implicit operator Vector2(Vector3 ppVec) { return new Vector2(ppVec.x, ppVec.y); }
-		public static implicit operator Vector3(Vector2 ppVec) { return new Vector3(ppVec.x, ppVec.y, 0); }
-
 		public override string ToString() { return "(" + this.x.ToString("F1") + ", " + this.y.ToString("F1") + ")"; }
 	} // cls
 
@@ -33,8 +30,6 @@ namespace UnityEngine
 			this.y = ppY;
 			this.z = ppZ;
 		} // func
-
-		public Vector3(float ppX, float ppY) : this(ppX, ppY, 0) { }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -242,8 +237,6 @@ namespace UnityEngine
 			this.b = ppB;
 			this.a = ppA;
 		} // func
-
-		public Color(float ppR, float ppG, float ppB) : this(ppR, ppG, ppB, 1) { }
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 	} // cls

@@ -73,8 +73,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string ppName, params Type[] ppComponents)
 		{
 			this.name = ppName;
@@ -228,8 +226,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion localRotation { get { return this.quaLocal; } set { this.quaLocal = value.normalized; } }
 		public Transform parent { get { return this.trParent; } }
-		public int childCount { get { return this.arrChildren.Count; } }
-		public Transform GetChild(int ppIndex) { return this.arrChildren[ppIndex]; }
 
 		internal Vector3 lossyScale
 		{
