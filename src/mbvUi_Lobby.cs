@@ -79,6 +79,7 @@ public class mbvUi_Lobby : MonoBehaviour {
 			AppValues.appBuyin            = ccvBuyin;
 			AppValues.appMoney1 -= ccvBuyin;
 			AppValues.appMoney1_Game     = ccvBuyin;
+			AppValues.appExp_Game        = 0;
 			
 			Application.LoadLevel("scnArena");
 		}

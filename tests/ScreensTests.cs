@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,18 @@ public class ScreensTests : Play
 		Assert.Equal("scnLobby", Engine.ccvSceneName);
 		Assert.Equal(new[] { "1.005", "3", "0" },
 			new[] { text("cvsLobby/pnlValue_Money1/txtValue"), text("cvsLobby/pnlValue_Level/txtLevel"), text("cvsLobby/pnlValue_Level/txtValue") });
+	}
+
+	[Fact]
+	public void job12_a_second_game_counts_only_its_own_xp()
+	{
+		this.startArena("Money1=1000");
+		this.win();
+		this.run("click cvsUi click_BackToLobby", "wait 0.1", "click cvsLobby click_ToArena", "wait 1.1");
+		this.win();
+
+		Assert.Equal("1", text("txtExp1"));
+		Assert.Contains("Exp=2", File.ReadAllLines(PlayerPrefs.path));
 	}
 
 	[Fact]
