@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> arrScripts = new List<MonoBehaviour>();
 		internal static List<Object> arrDestroys = new List<Object>();
 		private static Dictionary<string, Action> arrSceneBuilders = new Dictionary<string, Action>();
-		private static Dictionary<string, MethodInfo> arrMethods = new Dictionary<string, MethodInfo>();
+		private static Dictionary<(Type, string, int), MethodInfo> arrMethods = new Dictionary<(Type, string, int), MethodInfo>();
 		private static string ccvLoadPending;
 
 		// Grows whenever objects are made, shown, hidden, moved in the hierarchy or destroyed.
@@ -140,15 +140,14 @@ namespace UnityEngine
 
 		internal static MethodInfo findMethod(Type ppType, string ppName, int ppArgCount)
 		{
-			string vvKey = ppType.FullName + "." + ppName + "/" + ppArgCount;
-			if (!arrMethods.TryGetValue(vvKey, out MethodInfo vvMethod))
+			if (!arrMethods.TryGetValue((ppType, ppName, ppArgCount), out MethodInfo vvMethod))
 			{
 				for (Type vvType = ppType; vvType != null && vvMethod == null; vvType = vvType.BaseType)
 				{
 					vvMethod = vvType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.FirstOrDefault(vvM => vvM.Name == ppName && vvM.GetParameters().Length == ppArgCount);
 				}
-				arrMethods[vvKey] = vvMethod;
+				arrMethods[(ppType, ppName, ppArgCount)] = vvMethod;
 			}
 			return vvMethod;
 		} // func
