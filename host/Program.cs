@@ -99,7 +99,7 @@ public static class Commands
 	} // func
 
 	/// <summary>
-	/// The scene, every shown text by its object's path, and every unit.
+	/// The scene, every shown text and image by its object's path, and every unit.
 	/// </summary>
 	public static string show()
 	{
@@ -110,6 +110,10 @@ public static class Commands
 			string vvValue = vvText is Text ? ((Text)vvText).text : ((GUIText)vvText).text;
 			vvOut.Append("text " + path(vvText.transform) + ": " + vvValue.Replace("\n", " | ") + "\n");
 		}
+		foreach (Image vvImage in GameObject.FindObjectsOfType<Image>().Where(isShown))
+		{
+			vvOut.Append("image " + path(vvImage.transform) + " at " + vvImage.transform.localPosition + "\n");
+		}
 		foreach (mbvStUnit vvUnit in GameObject.FindObjectsOfType<mbvStUnit>())
 		{
 			vvOut.Append("unit " + vvUnit.name + " team " + vvUnit.ccvTeamId + " kind " + vvUnit.ccvUnitKindId
@@ -118,16 +122,18 @@ public static class Commands
 		return vvOut.ToString();
 	} // func
 
-	// Enabled, and under no disabled canvas.
+	// Enabled, under a canvas (a GUIText needs none) and under no disabled canvas.
 	private static bool isShown(Behaviour ppItem)
 	{
 		if (!ppItem.enabled) return false;
+		bool hasCanvas = ppItem is GUIText;
 		for (Transform vvTr = ppItem.transform; vvTr != null; vvTr = vvTr.parent)
 		{
 			Canvas vvCanvas = vvTr.GetComponent<Canvas>();
 			if (vvCanvas != null && !vvCanvas.enabled) return false;
+			hasCanvas |= vvCanvas != null;
 		}
-		return true;
+		return hasCanvas;
 	} // func
 
 	public static string path(Transform ppTr)

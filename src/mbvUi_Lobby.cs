@@ -93,6 +93,7 @@ public class mbvUi_Lobby : MonoBehaviour {
 	public void click_Reset()
 	{
 		AppValues.resetPlayerPrefs();
+		refreshValues();
 	}
 	
 	public float wDt(float _Value)

@@ -17,7 +17,7 @@ public class ScreensTests : Play
 	{
 		this.startArena("Money1=1000 Exp=79");
 		this.win();
-		this.run("click cvsUi click_BackToLobby", "wait 0.1");
+		this.run("click cvsUi click_BackToLobby");
 
 		Assert.Equal("scnLobby", Engine.ccvSceneName);
 		Assert.Equal(new[] { "1.005", "3", "0" },
@@ -93,16 +93,20 @@ public class ScreensTests : Play
 	public void job15_map_markers_of_both_teams_stand_where_the_units_are_and_the_map_opens_and_closes()
 	{
 		this.startArena();
-		this.run("click pnlMap click_Open");
+		string vvShown = this.run("click pnlMap click_Open", "show");
 		bool isOpen = find("pnlMap").activeSelf;
 		long vvSecond = core.ccvSecond;
 		while (core.ccvSecond == vvSecond) this.run("wait 0.02");
 		Vector3 vvPlayer = player.transform.position;
 		mbvStUnit[] arrUnits = core.theUnitMain.arrUnits.Cast<GameObject>().Select(vvGo => vvGo.GetComponent<mbvStUnit>()).ToArray();
-		this.run("click pnlMap click_Close");
+		string vvClosed = this.run("click pnlMap click_Close", "show");
 
 		Assert.True(isOpen);
 		Assert.False(find("pnlMap").activeSelf);
+		Assert.Contains("image cvsUi/pnlMap/mapItem_Friend01(Clone) at (0.0, 0.0, 0.0)", vvShown);
+		Assert.Contains("image cvsUi/pnlMiniMap/mmItem_Enemy01(Clone) at ", vvClosed);
+		Assert.DoesNotContain("image cvsUi/pnlMap/", vvClosed);
+		Assert.DoesNotContain("\nimage mmItem_", vvClosed);
 		Assert.All(arrUnits, vvUnit =>
 		{
 			Vector3 vvOffset = vvUnit.transform.position - vvPlayer;

@@ -50,6 +50,7 @@ public class StartTests : Play
 		this.run("click cvsLobby click_Reset");
 
 		Assert.Equal(new[] { "Exp=0", "Level=1", "Mis1=400", "Mis2=20", "Mis3=4", "Money1=100" }, File.ReadAllLines(PlayerPrefs.path).Order());
+		Assert.Equal(new[] { "100", "1" }, new[] { text("cvsLobby/pnlValue_Money1/txtValue"), text("cvsLobby/pnlValue_Level/txtLevel") });
 	}
 
 	[Fact]
@@ -83,6 +84,18 @@ public class StartTests : Play
 		Assert.False(vvLoading.activeSelf);
 		Assert.True(find("pnlIndicator").activeSelf);
 		Assert.True(find("cvsUi/pnlIndicator/goItem/img_Car01_d").GetComponent<UnityEngine.UI.Image>().enabled);
+	}
+
+	[Fact]
+	public void job5_the_loaded_arena_has_started_before_the_next_command()
+	{
+		this.start("Money1=1000");
+		this.run("click cvsLobby click_ToArena");
+		string vvShown = this.run("show", "mouse 300 200", "click Helm beginDrag");
+
+		Assert.Contains("text cvsUi/pnlMoney1/txtMoney1: 380", vvShown);
+		Assert.DoesNotContain("pnlMarket", vvShown);
+		Assert.DoesNotContain("pnlGameOver", vvShown);
 	}
 
 	[Fact]

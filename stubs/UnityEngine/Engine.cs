@@ -53,6 +53,8 @@ namespace UnityEngine
 			destroyAll();
 			ccvSceneName = ppName;
 			arrSceneBuilders[ppName]();
+			// As in Unity, the loaded scene's scripts start, in the order they were added, before anything else reaches them.
+			callAll(null);
 		} // func
 
 		private static void destroyAll()
