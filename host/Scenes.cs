@@ -29,7 +29,7 @@ public static class Scenes
 	{
 		camera().transform.position = new Vector3(0, 3, -110);
 
-		// The interface's scripts start in the first frame before the core's, which hides panels.
+		// The interface's scripts start before the core's, which hides panels.
 		GameObject goCore = obj("Core", null);
 		Canvas cvsUi = ui("cvsUi", null, typeof(Canvas), typeof(mbvUi)).GetComponent<Canvas>();
 		buildUi(cvsUi.GetComponent<mbvUi>(), goCore);

@@ -23,14 +23,18 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job2_entering_the_arena_takes_the_buy_in_and_seeds_the_game_purse()
+	public void job2_entering_the_arena_takes_the_buy_in_and_seeds_the_game_purse_in_a_started_scene()
 	{
 		this.start("Money1=1000");
-		this.run("click cvsLobby click_ToArena", "wait 0.1");
+		this.run("click cvsLobby click_ToArena");
+		string vvShown = this.run("show", "mouse 300 200", "click Helm beginDrag");
 
 		Assert.Equal("scnArena", Engine.ccvSceneName);
 		Assert.Equal(new[] { 620, 380, 380 }, new[] { AppValues.appMoney1, AppValues.appMoney1_Game, AppValues.appBuyin });
 		Assert.Equal("380", text("cvsUi/pnlMoney1/txtMoney1"));
+		Assert.Contains("text cvsUi/pnlMoney1/txtMoney1: 380", vvShown);
+		Assert.DoesNotContain("pnlMarket", vvShown);
+		Assert.DoesNotContain("pnlGameOver", vvShown);
 	}
 
 	[Fact]
@@ -84,18 +88,6 @@ public class StartTests : Play
 		Assert.False(vvLoading.activeSelf);
 		Assert.True(find("pnlIndicator").activeSelf);
 		Assert.True(find("cvsUi/pnlIndicator/goItem/img_Car01_d").GetComponent<UnityEngine.UI.Image>().enabled);
-	}
-
-	[Fact]
-	public void job5_the_loaded_arena_has_started_before_the_next_command()
-	{
-		this.start("Money1=1000");
-		this.run("click cvsLobby click_ToArena");
-		string vvShown = this.run("show", "mouse 300 200", "click Helm beginDrag");
-
-		Assert.Contains("text cvsUi/pnlMoney1/txtMoney1: 380", vvShown);
-		Assert.DoesNotContain("pnlMarket", vvShown);
-		Assert.DoesNotContain("pnlGameOver", vvShown);
 	}
 
 	[Fact]

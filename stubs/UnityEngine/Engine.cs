@@ -60,11 +60,7 @@ namespace UnityEngine
 		private static void destroyAll()
 		{
 			ccvVersion++;
-			foreach (GameObject vvGo in arrObjects)
-			{
-				vvGo.isDestroyed = true;
-				vvGo.arrComponents.ForEach(vvComp => vvComp.isDestroyed = true);
-			}
+			arrObjects.ForEach(markDestroyed);
 			arrObjects.Clear();
 			arrScripts.Clear();
 			arrDestroys.Clear();
@@ -179,8 +175,7 @@ namespace UnityEngine
 					if (!(vvGo.transform.trParent is null)) vvGo.transform.trParent.arrChildren.Remove(vvGo.transform);
 					foreach (Transform vvTr in vvGo.GetComponentsInChildren<Transform>(true))
 					{
-						vvTr.gameObject.isDestroyed = true;
-						vvTr.gameObject.arrComponents.ForEach(vvComp => vvComp.isDestroyed = true);
+						markDestroyed(vvTr.gameObject);
 						arrObjects.Remove(vvTr.gameObject);
 						arrScripts.RemoveAll(vvS => vvS.gameObject == vvTr.gameObject);
 					}
@@ -188,6 +183,13 @@ namespace UnityEngine
 				vvObj.isDestroyed = true;
 			}
 			arrDestroys.Clear();
+		} // func
+
+		// An object and its components count as null from now on.
+		private static void markDestroyed(GameObject ppGo)
+		{
+			ppGo.isDestroyed = true;
+			ppGo.arrComponents.ForEach(vvComp => vvComp.isDestroyed = true);
 		} // func
 
 		internal static GameObject cloneHierarchy(GameObject ppSource, Dictionary<object, object> ppMap)
