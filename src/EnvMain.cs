@@ -63,7 +63,7 @@ public class EnvMain
 		int pGenSegWidth = 2;
 		int pSegSize = 300;
 		for(int x=-pGenSegWidth; x<=pGenSegWidth; x++) {
-			for(int z=-pGenSegWidth; z<pGenSegWidth; z++) {
+			for(int z=-pGenSegWidth; z<=pGenSegWidth; z++) {
 				Vector3 pos = new Vector3(x * pSegSize, scrCore.goGround1a.transform.position.y, z * pSegSize);
 				GameObject go = scrCore.genObj(scrCore.goGround1a, pos, scrCore.goGround1a.transform.rotation);
 				go.SetActive(true);
@@ -165,8 +165,8 @@ public class EnvMain
 	
 	// ppWidth == 1
 	private void addEnvNodeGrass(EnvNode envNode, int ppSegX, int ppSegZ, float ppCenterX, float ppCenterZ, int ppWidth) {
-		for(int segX=ccvSegX-ppWidth; segX<=ccvSegX+ppWidth; segX++) {
-			for(int segZ=ccvSegZ-ppWidth; segZ<=ccvSegZ+ppWidth; segZ++) {
+		for(int segX=ppSegX-ppWidth; segX<=ppSegX+ppWidth; segX++) {
+			for(int segZ=ppSegZ-ppWidth; segZ<=ppSegZ+ppWidth; segZ++) {
 				int cdvA = getCodeValue(ppSegX*ppSegZ + ppSegX-ppSegZ + segX+ccvSegHalf);
 				int sign = getSign2(getCodeValue(cdvA+1));
 				int cdvB = getCodeValue(ppSegX*ppSegZ + ppSegZ-ppSegX + segZ+ccvSegHalf+cdvA);
@@ -281,23 +281,23 @@ public class EnvMain
 	public GameObject getDisableEnv(int ppEnvTypeId) {
 		GameObject pEnv = null;
 		
-		if(ppEnvTypeId == EnvType.TREE_1a && arrDisTree1a.Count > 1) {
+		if(ppEnvTypeId == EnvType.TREE_1a && arrDisTree1a.Count > 0) {
 			pEnv = arrDisTree1a[0] as GameObject;
 			arrDisTree1a.RemoveAt(0);
 		}
-		else if(ppEnvTypeId == EnvType.TREE_1b && arrDisTree1b.Count > 1) {
+		else if(ppEnvTypeId == EnvType.TREE_1b && arrDisTree1b.Count > 0) {
 			pEnv = arrDisTree1b[0] as GameObject;
 			arrDisTree1b.RemoveAt(0);
 		}
-		else if(ppEnvTypeId == EnvType.GRASS_1a && arrDisGrass1a.Count > 1) {
+		else if(ppEnvTypeId == EnvType.GRASS_1a && arrDisGrass1a.Count > 0) {
 			pEnv = arrDisGrass1a[0] as GameObject;
 			arrDisGrass1a.RemoveAt(0);
 		}
-		else if(ppEnvTypeId == EnvType.GRASS_1b && arrDisGrass1b.Count > 1) {
+		else if(ppEnvTypeId == EnvType.GRASS_1b && arrDisGrass1b.Count > 0) {
 			pEnv = arrDisGrass1b[0] as GameObject;
 			arrDisGrass1b.RemoveAt(0);
 		}
-		else if(ppEnvTypeId == EnvType.ROCK_1a && arrDisRock1a.Count > 1) {
+		else if(ppEnvTypeId == EnvType.ROCK_1a && arrDisRock1a.Count > 0) {
 			pEnv = arrDisRock1a[0] as GameObject;
 			arrDisRock1a.RemoveAt(0);
 		}

@@ -53,7 +53,7 @@ public class Level
     public static int GetCurrentLevel(int xp)
     {
         CalculateLevels();
-        for (int i = 1; i < calculateLevelsMax; i++)
+        for (int i = 1; i <= calculateLevelsMax; i++)
         {
             var reqXP = (int)arrLevels[i];
             if (xp < reqXP)

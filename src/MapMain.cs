@@ -86,18 +86,14 @@ public class MapMain
                 if (fl)
                 {
                     iDirIndex = -1;
-                    // At a dead end, drop the last step and retry from the cell before it. Cells
-                    // already visited stay marked, so the retry tries a different neighbour.
+                    // At a dead end, step back to the cell the last step left and retry from it.
+                    // Cells already visited stay marked, so the retry tries a different neighbour.
                     while (iDirIndex == -1)
                     {
                         iDirIndex = this.map_get8_NearIndex(ppTargetX, ppTargetZ, tempX, tempZ);
                         if (iDirIndex == -1)
                         {
-                            if (this.arrSp1.Count > 0)
-                            {
-                                this.arrSp1.RemoveAt(this.arrSp1.Count - 1);
-                            }
-                            // Backtracking emptied the path, so no route exists. The break leaves
+                            // No cell is left to step back to, so no route exists. The break leaves
                             // only the inner loop, and fl ends the outer one.
                             if (this.arrSp1.Count == 0)
                             {
@@ -108,6 +104,8 @@ public class MapMain
                             CellChecked fd1 = this.arrSp1[this.arrSp1.Count - 1] as CellChecked;
                             tempX = fd1.cellX;
                             tempZ = fd1.cellZ;
+                            // The cell is added again when the walk leaves it.
+                            this.arrSp1.RemoveAt(this.arrSp1.Count - 1);
                         }
                     }
 
@@ -188,20 +186,23 @@ public class MapMain
                 iDirIndex = this.map_get8_NearIndexForSp1(tempX, tempZ, ppSourceX, ppSourceZ);
                 if (iDirIndex == -1)
                 {
-                    // Dead end: pop the last node and go on from the one before it. If arrSp2 runs
-                    // down to a single entry, this will throw.
-                    arrSp2.RemoveAt(arrSp2.Count - 1);
-                    CellChecked oNode1 = arrSp2[arrSp2.Count - 1] as CellChecked;
-                    tempX = oNode1.cellX;
-                    tempZ = oNode1.cellZ;
-                    isFromExit = true;
-
-
+                    // Dead end: mark this cell used and go back to the last node kept. A node gone
+                    // back to is already the last in arrSp2, so it is popped when it is a dead end
+                    // too. The target, first in arrSp2, stays.
                     imSp1Index = map_ExistOnSp1(tempX, tempZ);
                     if (imSp1Index > -1)
                     {
                         (arrSp1[imSp1Index] as CellChecked).isCheck = true;
                     }
+
+                    if (isFromExit && arrSp2.Count > 1)
+                    {
+                        arrSp2.RemoveAt(arrSp2.Count - 1);
+                    }
+                    CellChecked oNode1 = arrSp2[arrSp2.Count - 1] as CellChecked;
+                    tempX = oNode1.cellX;
+                    tempZ = oNode1.cellZ;
+                    isFromExit = true;
 
                 }
             }

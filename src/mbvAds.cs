@@ -19,7 +19,7 @@ public class mbvAds : MonoBehaviour {
 
 	public void showUnityAds(string _zone = null) {
 		// When no ad is ready the call does nothing and no coins are given.
-		if (Advertisement.IsReady()) {
+		if (Advertisement.IsReady(_zone)) {
         
 			Advertisement.Show(_zone, new ShowOptions() { resultCallback = result => {
 				

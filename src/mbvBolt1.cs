@@ -133,6 +133,10 @@ public class mbvBolt1 : MonoBehaviour {
 	public void enableComp(Vector3 ppPos, Quaternion ppRot)
 	{
 		vecPosStart = ppPos;
+		// The 3 seconds count from each enable; Start runs only once, for the first.
+		if (goCore != null) {
+			tmcCreate = goCore.GetComponent<mbvCore>().ccvSecond;
+		}
 		gameObject.transform.position = ppPos;
 		gameObject.transform.rotation = ppRot;
 

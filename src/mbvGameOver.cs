@@ -82,8 +82,8 @@ public class mbvGameOver : MonoBehaviour {
 		
 		// **** Summary
 		int vvSum = AppValues.appMoney1_Game - AppValues.appBuyin;
-		// The sign is written separately. The formatted number itself already keeps its minus.
-		txtValue3.text = "(" + getSign(vvSum) +  ") " + scrCore.numberFormat1(vvSum);
+		// The sign is written separately, so the number is shown without its minus.
+		txtValue3.text = "(" + getSign(vvSum) +  ") " + scrCore.numberFormat1(Mathf.Abs(vvSum));
 
 		txtExp1.text = scrCore.numberFormat1(AppValues.appExp_Game);
 

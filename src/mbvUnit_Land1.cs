@@ -345,7 +345,7 @@ public class mbvUnit_Land1 : mbvStUnit
 
         // Fire is gated by the fire rate and, for AI, by alignment: the left and right points must
         // be nearly equidistant from the target.
-        if (isTargeted || this.isFiring)
+        if (this.isFiring)
         {
             if (Time.time > nextFire)
             {

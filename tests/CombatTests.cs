@@ -96,9 +96,15 @@ public class CombatTests : Play
 		player.transform.position = new Vector3(0, 0, -300);
 		mbvStUnit vvEnemy = unit(2, UnitTypes.LAND_MOBILE, 2);
 		vvEnemy.transform.position = new Vector3(0, 0, -275);
+		// A plain move order drives without firing at the point.
+		mbvStUnit vvMover = unit(2, UnitTypes.LAND_MOBILE, 4);
+		vvMover.transform.position = new Vector3(-150, 0, -300);
+		vvMover.targetToPos("Glo", new Vector3(-150, 0, -200));
 		int vvHealth = player.ccvHealth;
 		this.run("wait 3");
 		GameObject vvTarget = vvEnemy.goTarget;
+		Assert.True(vvMover.transform.position.z > -297);
+		Assert.DoesNotContain(GameObject.FindObjectsOfType<mbvBolt1>(), vvBolt => vvBolt.goSource == vvMover.gameObject);
 		this.run("wait 9");
 
 		Assert.Same(player.gameObject, vvTarget);

@@ -155,6 +155,15 @@ public class ScreensTests : Play
 		Assert.Equal(1, vvMap.map_getCellStatus(50, 150));
 		Assert.True(vvMap.map_ShortestPath_1_FillFullPath(45, 150, 55, 150, 1));
 
+		// The first step from an occupied source ends in a pocket: the walk steps back and goes round.
+		int[] vvDx = { 0, 0, 1, 2, 2, 2, 1, 0 }, vvDz = { 0, 1, 1, 1, 0, -1, -1, -1 };
+		for (int i = 0; i < 8; i++)
+		{
+			arrTanks[i].transform.position = new Vector3(60.5f + vvDx[i], 0, 150.5f + vvDz[i]);
+			arrTanks[i].updateCellPos();
+		}
+		Assert.True(vvMap.map_ShortestPath_1_FillFullPath(60, 150, 70, 150, 1));
+
 		for (int i = 0; i < 9; i++)
 		{
 			arrTanks[i].transform.position = new Vector3(100.5f + i % 3, 0, 150.5f + i / 3);

@@ -81,7 +81,7 @@ public class StartTests : Play
 		Assert.Same(player.transform, Camera.main.transform.parent);
 		Assert.Contains(core.theUnitMain.arrUnits.Cast<GameObject>(), vvGo => vvGo.GetComponent<mbvStUnit>().ccvTeamId == 2 && vvGo.GetComponent<mbvStUnit>().ccvUnitKindId == 5);
 		Assert.Contains(core.theUnitMain.arrUnits.Cast<GameObject>(), vvGo => vvGo.GetComponent<mbvStUnit>().ccvUnitTypeId == UnitTypes.FLAG);
-		Assert.Equal(20, GameObject.FindObjectsOfType<GameObject>().Count(vvGo => vvGo.tag == TagType.Ground));
+		Assert.Equal(25, GameObject.FindObjectsOfType<GameObject>().Count(vvGo => vvGo.tag == TagType.Ground));
 		Assert.NotEmpty(core.theEnvMain.arrEnvs);
 		Assert.Equal(new[] { "380", "400", "30", "4" }, new[] { text("txtMoney1"), text("txtMis1Count"), text("txtMis2Count"), text("txtMis3Count") });
 		Assert.True(isLoadingAtFirst);
