@@ -47,7 +47,7 @@ public class EnvMain
 		goCore = _goCore;
 		camera = _camera;
 		// With a width of 50 this gives 25.
-		ccvSegHalf = (int) Mathf.Floor(ccvSegWidth / 2);
+		ccvSegHalf = ccvSegWidth / 2;
 		scrCore = goCore.GetComponent<mbvCore>();
 		
 		generateEnvNodes();
@@ -140,8 +140,8 @@ public class EnvMain
 			theEnvNode = addEnvNode(ppSegX, ppSegZ);
 			
 			// A cell's centre is its number times the width, e.g. cell 2 is centred at 100.
-			float pCenterX = Mathf.Floor(ppSegX * ccvSegWidth);
-			float pCenterZ = Mathf.Floor(ppSegZ * ccvSegWidth);
+			float pCenterX = ppSegX * ccvSegWidth;
+			float pCenterZ = ppSegZ * ccvSegWidth;
 			
 			int pGrassWidth = 1;
 			float posGrassX = pCenterX;

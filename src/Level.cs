@@ -35,8 +35,8 @@ public class Level
     // Rounds to nearest 10
     public static int normalizeInt(int value)
     {
-        // Integer division floors before Mathf.Floor, e.g. 78 -> 83/10 = 8 -> 80.
-        return (int)Mathf.Floor((value + 5) / 10) * 10;
+        // Integer division drops the remainder, e.g. 78 -> 83/10 = 8 -> 80.
+        return (value + 5) / 10 * 10;
     }
 
     public static int GetXPNeededForLevel(int lvl)

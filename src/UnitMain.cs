@@ -143,9 +143,8 @@ public class UnitMain
 		{
 			i++;
 				
-			// The int overload of Random.Range excludes the max, so this yields 0..17 and the
-			// Floor has no effect.
-			int angle = (int) Mathf.Floor(UnityEngine.Random.Range(0, 18));
+			// The int overload of Random.Range excludes the max, so this yields 0..17.
+			int angle = UnityEngine.Random.Range(0, 18);
 			for(int j=angle; j<18; j++)
 			{
 				// Each try jitters the centre by up to 3 whole units on each axis. The int
@@ -166,7 +165,7 @@ public class UnitMain
 				}
 			} //for(int j=angle; j<18; j++)
 		}// while(i<3)
-		return new Vector3(ccvEmptyPointDefaultValue, 0, 0);;
+		return new Vector3(ccvEmptyPointDefaultValue, 0, 0);
 		
 	} //findEmptyPoint
 	

@@ -183,7 +183,7 @@ public class mbvMarket : MonoBehaviour {
 			MarketItem mItem = arrMarketItem[i] as MarketItem;
 
 			if (mItem.marketItemId == _marketItemId) {
-				return arrMarketItem[i] as MarketItem;
+				return mItem;
 			} // if 
 		} // for 
 		return null;

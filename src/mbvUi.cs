@@ -285,7 +285,7 @@ public class mbvUi : MonoBehaviour
 
             // Percent is health over max times 100, rounded; at 30 of 120 health it is 25.
             // healthMax of zero gives a float infinity or NaN before the int cast.
-            int percentf = (int)Mathf.Round((float)health / (float)healthMax * 100f);
+            int percentf = (int)Mathf.Round((float)health / healthMax * 100f);
             // Shifts the front bar left by its missing percent: full health sits at 0, 25 percent
             // at -75, so the bar is assumed to be 100 units wide.
             int percentCalc = percentf-100;
@@ -310,7 +310,7 @@ public class mbvUi : MonoBehaviour
             int healthMax = scrStUnit.ccvHealthMax;
 
             // Same mapping as the first panel; 60 of 80 health gives 75, placing the bar at -25.
-            int percentf = (int)Mathf.Round((float)health / (float)healthMax * 100f);
+            int percentf = (int)Mathf.Round((float)health / healthMax * 100f);
             int percentCalc = percentf - 100;
 
             imgPercentFront2.rectTransform.anchoredPosition = new Vector2(percentCalc, -2);

@@ -150,13 +150,13 @@ public class mbvUnit_Land1 : mbvStUnit
 
         if (isWheelsExist)
         {
-            scrWheelFL = goWlFL.GetComponent<mbvWheel>() as mbvWheel;
+            scrWheelFL = goWlFL.GetComponent<mbvWheel>();
 
-            scrWheelFR = goWlFR.GetComponent<mbvWheel>() as mbvWheel;
+            scrWheelFR = goWlFR.GetComponent<mbvWheel>();
 
-            scrWheelRL = goWlRL.GetComponent<mbvWheel>() as mbvWheel;
+            scrWheelRL = goWlRL.GetComponent<mbvWheel>();
 
-            scrWheelRR = goWlRR.GetComponent<mbvWheel>() as mbvWheel;
+            scrWheelRR = goWlRR.GetComponent<mbvWheel>();
         }
         
 
@@ -696,7 +696,7 @@ public class mbvUnit_Land1 : mbvStUnit
     {
         // The new mesh is parented under the low-poly slot lp1 with a fixed scale of 2.1, so
         // setWheelsLowPoly shows or hides it along with that slot.
-        GameObject newObj = (GameObject)Instantiate(_goWheel, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)) as GameObject;
+        GameObject newObj = (GameObject)Instantiate(_goWheel, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
         newObj.SetActive(true);
         newObj.transform.SetParent(_scrTarget.goWheel_lp1.transform);
         newObj.transform.localScale = new Vector3(2.1f, 2.1f, 2.1f);

@@ -30,7 +30,7 @@ public class mbvValue_Level : MonoBehaviour {
 		
 		// Example: current level needs 1000, next needs 2000, exp 1500, which gives 500 / 1000 =
 		// 50%.
-		int vv_Percent = ((int)Mathf.Round((float)vvXPEarnedForCurrentLevel / (float)vvXPDifferenceBetweenCurrentAndNextLevel * 100));		
+		int vv_Percent = (int)Mathf.Round((float)vvXPEarnedForCurrentLevel / vvXPDifferenceBetweenCurrentAndNextLevel * 100);		
 
 		float vvWidth = 1.31f;
 		// The bar slides from -127 by 1.31 per percent. At 50% that is -127 + 65.5 = -61.5.
