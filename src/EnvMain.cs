@@ -144,16 +144,14 @@ public class EnvMain
 			float pCenterZ = ppSegZ * ccvSegWidth;
 			
 			int pGrassWidth = 1;
-			float posGrassX = pCenterX;
-			float posGrassZ = pCenterZ;
 			
 			// Trees
 			if(!(ppSegX == 0 && Mathf.Abs(ppSegZ) <= 2)) {
-				theEnvNode.addEnvNodeTree(EnvType.TREE_1a, posGrassX  , posGrassZ+0 , 0);
+				theEnvNode.addEnvNodeTree(EnvType.TREE_1a, pCenterX  , pCenterZ , 0);
 				
-				theEnvNode.addEnvNodeTree(EnvType.TREE_1b, posGrassX+15  , posGrassZ+10 , 0);
+				theEnvNode.addEnvNodeTree(EnvType.TREE_1b, pCenterX+15  , pCenterZ+10 , 0);
 				
-				theEnvNode.addEnvNodeRock(EnvType.ROCK_1a, posGrassX+4  , posGrassZ+2 , 0);
+				theEnvNode.addEnvNodeRock(EnvType.ROCK_1a, pCenterX+4  , pCenterZ+2 , 0);
 			}
 			
 			addEnvNodeGrass(theEnvNode, ppSegX, ppSegZ, pCenterX, pCenterZ, pGrassWidth);

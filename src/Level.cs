@@ -23,8 +23,7 @@ public class Level
             for (int i = 1; i < calculateLevelsMax; i++)
             {
                 int x = 10+((i-1)*2);
-                var temp = (i + 2) * x;
-                xp += temp;
+                xp += (i + 2) * x;
                 arrLevels.Add(normalizeInt(xp));
             }
         }

@@ -851,8 +851,7 @@ public class MapMain
     /// </summary>
     public int calcDistance(int x1, int y1, int x2, int y2)
     {
-        int iDist = (int)Mathf.Floor(Mathf.Sqrt(Mathf.Pow(x1 - x2, 2) + Mathf.Pow(y1 - y2, 2)));
-        return iDist;
+        return (int)Mathf.Floor(Mathf.Sqrt(Mathf.Pow(x1 - x2, 2) + Mathf.Pow(y1 - y2, 2)));
     }
 
 

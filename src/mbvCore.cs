@@ -402,10 +402,7 @@ public class mbvCore : MonoBehaviour {
   
   public void genPoint(float _CellX, float _CellZ) 
 	{
-    float ppPosX = _CellX;
-    float ppPosZ = _CellZ;
-
-    GameObject newMarker = (GameObject)Instantiate(goPoint, new Vector3(ppPosX, 2f, ppPosZ), Quaternion.Euler(0, 0, 0)) ;
+    GameObject newMarker = (GameObject)Instantiate(goPoint, new Vector3(_CellX, 2f, _CellZ), Quaternion.Euler(0, 0, 0)) ;
     newMarker.SetActive(true);
   }
   
@@ -650,14 +647,12 @@ public class mbvCore : MonoBehaviour {
 	{
   	// The "n0" group separator depends on the current culture; commas are swapped for dots to give
   	// forms like 1.234.567.
-  	string ret = _value.ToString("n0").Replace(",",".");
-  	return ret;
+  	return _value.ToString("n0").Replace(",",".");
   }
   
   public string numberFormat2(long _value) 
 	{
-  	string ret = _value.ToString("n0").Replace(",",".");
-  	return ret;
+  	return _value.ToString("n0").Replace(",",".");
   }
   
   public bool isMyTeam(int _TeamId) 
@@ -712,9 +707,7 @@ public class mbvCore : MonoBehaviour {
   
   public float getDistToCamByPos(Vector3 vecPos)
   {
-   float ret = 1000000;
-    ret = Vector3.Distance(vecPos, Camera.main.transform.position);
-   return ret;
+   return Vector3.Distance(vecPos, Camera.main.transform.position);
   }
   
   public float getDistToObj(GameObject goItem1, GameObject goItem2)

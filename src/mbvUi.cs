@@ -193,15 +193,7 @@ public class mbvUi : MonoBehaviour
 
     public Vector2 getPosByRatio2(float _RatX, float _RatY)
     {
-        Vector2 posx = new Vector2(0, 0);
-
-        float scrRefW = scrCore.ccvRefWidth;
-        float scrRefH = scrCore.ccvRefHeight;
-
-        float ratRef = (float)scrCore.ccvRefWidth / (float)scrCore.ccvRefHeight;
-        float ratNow = (float)Screen.width / (float)Screen.height;
-
-        return posx;
+        return new Vector2(0, 0);
     }
 
     public Vector2 getPosByRatio(float _RatX,  float _RatY)

@@ -331,10 +331,9 @@ public class mbvUnit_Land1 : mbvStUnit
 
                 if (scrCore.scrUi.isSelected(gameObject.name))
                 {
-                    string farika = "isTargeted: " + isTargeted;
-                    string farika1 = "" + "\nisMoving: " + isMoving + "\nisCollisionBack: " + isCollisionBack + "\nIsPath: " + isPath;
-                    string farika2 = "" + "\nisGloSetted: " + isGloSetted + "\nIsFiring: " + isFiring + "\nccvTargetType: " + ccvTargetType;
-                    scrCore.scrUi.refreshUnitStatus(farika + farika1 + farika2);
+                    scrCore.scrUi.refreshUnitStatus("isTargeted: " + isTargeted
+                        + "\nisMoving: " + isMoving + "\nisCollisionBack: " + isCollisionBack + "\nIsPath: " + isPath
+                        + "\nisGloSetted: " + isGloSetted + "\nIsFiring: " + isFiring + "\nccvTargetType: " + ccvTargetType);
                 }
 
             }
