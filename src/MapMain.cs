@@ -759,7 +759,6 @@ public class MapMain
         return pmRet; 
     }
 
-    //map_get8_IsAdjacent
     private bool map_get8_IsAdjacent(int ppGridX1, int ppGridZ1, int ppGridX2, int ppGridZ2) 
     { 
         bool pbRet = false;

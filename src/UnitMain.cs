@@ -144,8 +144,8 @@ public class UnitMain
 			i++;
 				
 			// The int overload of Random.Range excludes the max, so this yields 0..17.
-			int angle = UnityEngine.Random.Range(0, 18);
-			for(int j=angle; j<18; j++)
+			int firstStep = UnityEngine.Random.Range(0, 18);
+			for(int j=firstStep; j<18; j++)
 			{
 				// Each try jitters the centre by up to 3 whole units on each axis. The int
 				// Range(0, 4) gives 0..3, and getRandomSign decides the direction.
@@ -163,7 +163,7 @@ public class UnitMain
 					// Y is forced to 0, so spawns always sit on the ground plane.
 					return new Vector3(newPos.x, 0, newPos.z); 
 				}
-			} //for(int j=angle; j<18; j++)
+			} //for(int j=firstStep; j<18; j++)
 		}// while(i<3)
 		return new Vector3(ccvEmptyPointDefaultValue, 0, 0);
 		
@@ -176,19 +176,19 @@ public class UnitMain
 	public bool isEmptyPoint(Vector3 _Pos, string _Dir, int _Radius)
 	{
 		Vector3 dir = new Vector3(0, -1, 0);
-		RaycastHit[] hitInfoStub = Physics.SphereCastAll(
+		RaycastHit[] hitInfos = Physics.SphereCastAll(
 			_Pos,
 			_Radius,
 			dir,
 			3
 		);
 		
-		if(hitInfoStub.Length > 0)
+		if(hitInfos.Length > 0)
 		{
-			for(int i=0; i<hitInfoStub.Length; i++)
+			for(int i=0; i<hitInfos.Length; i++)
 			{
-				RaycastHit primObj = hitInfoStub[i];
-				if(primObj.collider.gameObject.tag != TagType.Ground && primObj.collider.gameObject.tag != TagType.Stain)
+				RaycastHit hitInfo = hitInfos[i];
+				if(hitInfo.collider.gameObject.tag != TagType.Ground && hitInfo.collider.gameObject.tag != TagType.Stain)
 				{
 					return false;
 				}

@@ -177,12 +177,11 @@ public class mbvBolt1 : MonoBehaviour {
 
 		if (other != null && other.gameObject != null) {
 
-			// A local variable shadows the field. The shooter is matched by object name, not by
-			// reference.
-			bool isMe = false;
+			// The shooter is matched by object name, not by reference.
+			bool isShooter = false;
 			if (goSource != null) {
 				if (other.gameObject.name == goSource.name) {
-					isMe = true;
+					isShooter = true;
 				} // if 
 			} // if 			
 
@@ -192,7 +191,7 @@ public class mbvBolt1 : MonoBehaviour {
 				scrCore.theUnitMain.disableMis(this.gameObject);
 				
 			} // if 
-			else if (isUnit(other.gameObject) && !isMe) {
+			else if (isUnit(other.gameObject) && !isShooter) {
 
 				bool bpHit = true;
 

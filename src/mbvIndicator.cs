@@ -39,37 +39,37 @@ public class mbvIndicator : MonoBehaviour {
 	{
 
 		int vvThisBasePointLevelId = scrCore.basePointLevel.ccvBasePointLevelId;
-		int vvThisUnitTypeId = 0;
+		int vvThisUnitKindId = 0;
 
 
-		// Step1 Flag..
-		vvThisUnitTypeId = 4;
-		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitTypeId) > 0) {
-			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitTypeId); // unit icon 
+		// Kind 4 units first..
+		vvThisUnitKindId = 4;
+		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitKindId) > 0) {
+			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitKindId); // unit icon 
 			return;
 		} // if 
 
 
-		// Step2 Metal unit 
-		vvThisUnitTypeId = 2;
-		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitTypeId) > 0) {
-			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitTypeId); // unit icon 
+		// Then the metal units, kind 2
+		vvThisUnitKindId = 2;
+		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitKindId) > 0) {
+			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitKindId); // unit icon 
 			return;
 		} // if
 
-		// ******
-		vvThisUnitTypeId = 5;
-		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitTypeId) > 0) {
-			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitTypeId); // unit icon 
+		// Then the flag units, kind 5
+		vvThisUnitKindId = 5;
+		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LAND_MOBILE, vvThisUnitKindId) > 0) {
+			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LAND_MOBILE, vvThisUnitKindId); // unit icon 
 			return;
 		} // if 
 
 
 
 		// *** Check Loot..
-		vvThisUnitTypeId = 1;
-		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LOOT, vvThisUnitTypeId) > 0) {
-			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LOOT, vvThisUnitTypeId); // unit icon 
+		vvThisUnitKindId = 1;
+		if (scrCore.theUnitMain.getBasePointLevelUnitCount(vvThisBasePointLevelId, UnitTypes.LOOT, vvThisUnitKindId) > 0) {
+			goItem.GetComponent<mbvUiItem>().setImage("unit", UnitTypes.LOOT, vvThisUnitKindId); // unit icon 
 			return;
 		} // if 
 

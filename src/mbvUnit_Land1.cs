@@ -43,7 +43,7 @@ public class mbvUnit_Land1 : mbvStUnit
         if (ccvUnitKindId == UnitTypes.LAND_MOBILE)
         {
             isTurretEnable = true;
-            // Only LAND_MOBILE kinds get a turret; other kinds keep the base turret state.
+            // The kind is compared with UnitTypes.LAND_MOBILE (1), so only kind 1 gets a turret.
             this.setTurret(scrCore.theUnitMain.genTurrent(1));
         }
 
@@ -648,7 +648,6 @@ public class mbvUnit_Land1 : mbvStUnit
     public override void targetToPos(string _Type, Vector3 _vecPosTarget)
     {
         this.isTargeted = true;
-        // Without this, the vehicle loops looking at the target again and again.
         this.isMoving = true; // Without this, vehicle loocks again and again
         this.isFiring = false;
 

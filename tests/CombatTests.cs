@@ -6,7 +6,7 @@ using Xunit;
 public class CombatTests : Play
 {
 	[Fact]
-	public void job7_helm_drag_drives_and_turns_the_tank_and_the_brake_stops_it()
+	public void helm_drag_drives_and_turns_the_tank_and_the_brake_stops_it()
 	{
 		this.startArena();
 		Vector3 vvStart = player.transform.position;
@@ -23,7 +23,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job8_f_fires_light_bolts_while_held_and_g_h_one_heavy_bolt_each()
+	public void f_fires_light_bolts_while_held_and_g_h_one_heavy_bolt_each()
 	{
 		this.startArena();
 		player.transform.position = new Vector3(0, 0, -300);
@@ -39,7 +39,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job8_with_the_stock_at_zero_no_bolt_flies_and_missiles_left_shows()
+	public void with_the_stock_at_zero_no_bolt_flies_and_missiles_left_shows()
 	{
 		this.startArena();
 		this.run("press H", "release H", "press H", "release H", "press H", "release H", "press H", "release H");
@@ -52,7 +52,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job9_a_hit_damages_shows_the_target_and_turns_it_on_the_shooter_a_kill_pays()
+	public void a_hit_damages_shows_the_target_and_turns_it_on_the_shooter_a_kill_pays()
 	{
 		this.startArena();
 		mbvStUnit vvHeavy = ahead(unit(2, UnitTypes.LAND_MOBILE, 2), 10);
@@ -74,7 +74,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job9_a_killed_flag_drops_loot_and_shooting_it_heals_150()
+	public void a_killed_flag_drops_loot_and_shooting_it_heals_150()
 	{
 		this.startArena("Money1=1000 Level=2");
 		ahead(unit(2, UnitTypes.LAND_MOBILE, 5), 8);
@@ -90,7 +90,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job10_idle_enemies_target_drive_to_the_player_stop_in_hit_range_and_fire()
+	public void idle_enemies_target_drive_to_the_player_stop_in_hit_range_and_fire()
 	{
 		this.startArena();
 		player.transform.position = new Vector3(0, 0, -300);
@@ -115,7 +115,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job10_spawning_bases_near_the_camera_add_units_every_5_seconds_up_to_their_maximum()
+	public void spawning_bases_near_the_camera_add_units_every_5_seconds_up_to_their_maximum()
 	{
 		this.startArena("Money1=1000 Level=2");
 		BasePoint vvBase = core.arrBasePoints.Cast<BasePoint>().First(vvB => vvB.isSpawn && vvB.ccvUnitKindId == 4);
@@ -131,7 +131,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job11_player_destroyed_is_lost_and_three_seconds_later_the_game_over_panel_saves()
+	public void player_destroyed_is_lost_and_three_seconds_later_the_game_over_panel_saves()
 	{
 		this.startArena();
 		mbvStUnit vvEnemy = unit(2, UnitTypes.LAND_MOBILE, 2);
@@ -149,7 +149,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job11_every_kind5_flag_destroyed_is_won()
+	public void every_kind5_flag_destroyed_is_won()
 	{
 		this.startArena();
 		ahead(unit(2, UnitTypes.LAND_MOBILE, 5), 8);
@@ -163,7 +163,7 @@ public class CombatTests : Play
 	}
 
 	[Fact]
-	public void job16_the_tank_regains_3_health_a_second_up_to_its_maximum()
+	public void the_tank_regains_3_health_a_second_up_to_its_maximum()
 	{
 		this.startArena();
 		player.transform.position = new Vector3(0, 0, -300);

@@ -13,7 +13,7 @@ public class ScreensTests : Play
 	} // func
 
 	[Fact]
-	public void job12_back_to_the_lobby_after_the_game_shows_its_saved_progress()
+	public void back_to_the_lobby_after_the_game_shows_its_saved_progress()
 	{
 		this.startArena("Money1=1000 Exp=79");
 		this.win();
@@ -25,7 +25,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job12_a_second_game_counts_only_its_own_xp()
+	public void a_second_game_counts_only_its_own_xp()
 	{
 		this.startArena("Money1=1000");
 		this.win();
@@ -37,7 +37,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job13_market_opens_with_its_prices_and_closes_from_the_market_button()
+	public void market_opens_with_its_prices_and_closes_from_the_market_button()
 	{
 		this.startArena();
 		this.run("click Helm mouseDown_Market");
@@ -49,7 +49,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job13_buying_takes_the_price_adds_the_goods_shows_the_tooltip_and_closes()
+	public void buying_takes_the_price_adds_the_goods_shows_the_tooltip_and_closes()
 	{
 		this.startArena();
 		player.ccvHealth = 1000;
@@ -68,7 +68,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job13_with_too_few_coins_or_an_unknown_item_nothing_is_bought()
+	public void with_too_few_coins_or_an_unknown_item_nothing_is_bought()
 	{
 		this.startArena();
 		core.aiCore.setMoney1(60);
@@ -80,7 +80,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job14_watching_an_ad_earns_100_game_coins()
+	public void watching_an_ad_earns_100_game_coins()
 	{
 		this.startArena();
 		this.run("click Ads click_WatchAndEarn");
@@ -90,7 +90,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job15_map_markers_of_both_teams_stand_where_the_units_are_and_the_map_opens_and_closes()
+	public void map_markers_of_both_teams_stand_where_the_units_are_and_the_map_opens_and_closes()
 	{
 		this.startArena();
 		string vvShown = this.run("click pnlMap click_Open", "show");
@@ -119,7 +119,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job17_in_test_mode_a_tap_on_a_unit_shows_its_name_and_its_ai_status_follows()
+	public void in_test_mode_a_tap_on_a_unit_shows_its_name_and_its_ai_status_follows()
 	{
 		this.startArena("Money1=1000", RuntimePlatform.WindowsEditor);
 		mbvStUnit vvEnemy = ahead(unit(2, UnitTypes.LAND_MOBILE, 2), 10);
@@ -131,7 +131,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job17_on_other_platforms_the_debug_texts_stay_off_and_a_tap_selects_nothing()
+	public void on_other_platforms_the_debug_texts_stay_off_and_a_tap_selects_nothing()
 	{
 		this.startArena();
 		ahead(unit(2, UnitTypes.LAND_MOBILE, 2), 10);
@@ -143,7 +143,7 @@ public class ScreensTests : Play
 	}
 
 	[Fact]
-	public void job18_units_keep_their_cells_and_paths_go_around_occupied_cells()
+	public void units_keep_their_cells_and_paths_go_around_occupied_cells()
 	{
 		this.startArena("Money1=1000 Level=2");
 		mbvStUnit[] arrTanks = core.theUnitMain.arrUnits.Cast<GameObject>().Select(vvGo => vvGo.GetComponent<mbvStUnit>()).Where(vvUnit => vvUnit is mbvUnit_Land1).ToArray();

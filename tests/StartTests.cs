@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : Play
 {
 	[Fact]
-	public void job1_lobby_shows_saved_progress_and_spins_the_car_with_turret_and_wheels()
+	public void lobby_shows_saved_progress_and_spins_the_car_with_turret_and_wheels()
 	{
 		this.start("Money1=1500 Exp=100 Mis1=10");
 		GameObject vvCar = find("car01b");
@@ -23,7 +23,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job2_entering_the_arena_takes_the_buy_in_and_seeds_the_game_purse_in_a_started_scene()
+	public void entering_the_arena_takes_the_buy_in_and_seeds_the_game_purse_in_a_started_scene()
 	{
 		this.start("Money1=1000");
 		this.run("click cvsLobby click_ToArena");
@@ -38,7 +38,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job2_with_fewer_coins_than_the_buy_in_nothing_happens()
+	public void with_fewer_coins_than_the_buy_in_nothing_happens()
 	{
 		this.start("Money1=379");
 		this.run("click cvsLobby click_ToArena", "wait 0.1");
@@ -48,7 +48,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job3_reset_restores_and_saves_the_defaults()
+	public void reset_restores_and_saves_the_defaults()
 	{
 		this.start("Money1=5000 Exp=900 Level=6 Mis3=40");
 		this.run("click cvsLobby click_Reset");
@@ -58,7 +58,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job4_escape_quits()
+	public void escape_quits()
 	{
 		this.start();
 		this.run("press Escape");
@@ -67,7 +67,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job5_arena_sets_up_teams_bases_units_landscape_and_hud()
+	public void arena_sets_up_teams_bases_units_landscape_and_hud()
 	{
 		this.start("Money1=1000 Mis2=30");
 		this.run("click cvsLobby click_ToArena");
@@ -91,7 +91,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job5_the_arena_sends_to_the_lobby_when_the_lobby_never_ran()
+	public void the_arena_sends_to_the_lobby_when_the_lobby_never_ran()
 	{
 		this.start();
 		AppValues.appIsLobbyLoaded = false;
@@ -102,7 +102,7 @@ public class StartTests : Play
 	}
 
 	[Fact]
-	public void job6_landscape_goes_back_to_its_pools_far_from_the_camera_and_is_reused()
+	public void landscape_goes_back_to_its_pools_far_from_the_camera_and_is_reused()
 	{
 		this.startArena();
 		Vector3 vvHome = player.transform.position;
